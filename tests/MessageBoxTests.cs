@@ -46,7 +46,9 @@ namespace Tests
                 {
                     Control btn = Find(box, "btn_No" + (i + 1));
                     Assert.Equal(captions[i] != null, btn.Visible);
-                    if (captions[i] != null) Assert.Equal(captions[i], btn.Text);
+                    if (captions[i] == null) continue;
+                    Assert.Equal(captions[i], btn.Text);
+                    Assert.InRange(btn.Left, 0, box.ClientSize.Width - btn.Width);
                 }
             }
         }

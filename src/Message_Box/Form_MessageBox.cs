@@ -38,6 +38,7 @@ namespace Message_Box
             string[] msgs;
             string r_msg, s;
 
+            rtn = DialogResult.None;		//	前回の選択を残さない
             //	オーナーフォーム格納
             form_Main = this.Owner;
             this.Text = title;		//	表題設定
@@ -163,8 +164,10 @@ namespace Message_Box
 
             // Split yields at least one element, so r_msg ends in '\n' and is never empty here.
             lbl_Message.Text = r_msg.Substring(0, r_msg.Length - 1);
-            // The label is AutoSize, so its size already follows the new text.
-            this.Width = lbl_Message.Width + 120;
+            // The label is AutoSize, so its size already follows the new text; the form stays wide
+            // enough for the leftmost button shown, with the same margin as on the right.
+            Button btn_Left = (button == BoxButton.OK) ? btn_No1 : (button == BoxButton.YesNo || button == BoxButton.OKCancel) ? btn_No2 : btn_No3;
+            this.Width = Math.Max(lbl_Message.Width + 120, this.Width - btn_Left.Left + this.ClientSize.Width - btn_No1.Right);
 
             // Keeps the dialog at least 145 high so the buttons fit below short messages.
             if (lbl_Message.Height + 120 < 145)
