@@ -255,13 +255,9 @@ namespace Message_Box
         //	ボタンが押されたとき
         private void btn_No_Click(object sender, EventArgs e)
         {
-            var button = (Button)sender;
-
-            string name = button.Text;
-
             // These captions must match the texts set in Display exactly, or rtn is left
             // unchanged.
-            switch (name)
+            switch (((Button)sender).Text)
             {
                 case "はい": rtn = DialogResult.Yes; break;
                 case "いいえ": rtn = DialogResult.No; break;
