@@ -15,7 +15,7 @@ namespace Serial_Port
         /// <summary>
         /// One entry per port that appeared or was removed.
         /// </summary>
-        public SerialPortEx.COMPORT[] NewPort;           //> 新しく検出された/切り離された(た)COMポート情報
+        public SerialPortEx.COMPORT[] NewPort;           //> 新しく検出された/切り離されたCOMポート情報
     }
 
     public class AbortEventArgs : EventArgs
